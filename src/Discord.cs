@@ -8,7 +8,7 @@ namespace DiscordReport
     class Discord
     {
 
-        string token = "https://discord.com/api/webhooks/WEBHOOK_ID/WEBHOOK_TOKEN";
+        string token = System.Environment.GetEnvironmentVariable("DISCORD_WEBHOOK") ?? "https://discord.com/api/webhooks/WEBHOOK_ID/WEBHOOK_TOKEN";
         
         /// <summary>
         /// Static, so every instance signs with the same name until it is reassigned.
