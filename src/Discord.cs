@@ -44,11 +44,11 @@ namespace DiscordReport
                 // Any combination of two or three tools shares one colour. The final else below is
                 // reached only when all three are selected.
                 collor = "16767232";
-                if (_Monitor && _FTP)
+                if (_Monitor && _FTP && !_DB)
                     App = "Zdalnego pulpitu oraz Połączenia FTP";
-                else if (_Monitor && _DB)
+                else if (_Monitor && _DB && !_FTP)
                     App = "Zdalnego pulpitu oraz Bazy danych";
-                else if (_FTP && _DB)
+                else if (_FTP && _DB && !_Monitor)
                     App = "Połączenia FTP oraz Bazy danych";
                 else
                     App = "Zdalnego pulpitu, Połączenia FTP, Bazy danych";

@@ -45,6 +45,7 @@ namespace DiscordReport.Tests
         [Theory]
         [InlineData(false, false, false, "x", "16711718", " `*Nie zaznaczono*` ")]
         [InlineData(true, false, true, "x", "16767232", "Zdalnego pulpitu oraz Bazy danych")]
+        [InlineData(true, true, true, "x", "16767232", "Zdalnego pulpitu, Połączenia FTP, Bazy danych")]
         [InlineData(true, false, false, "", "53503", "  Brak")]
         public void ToolsAndEmptyDescriptionFollowTheRules(bool monitor, bool ftp, bool db, string description, string color, string expected)
         {
