@@ -85,6 +85,7 @@ namespace DiscordReport
                 streamWriter.Write(json);
             }
             httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
+            httpResponse.Close();
 
         }
     }
