@@ -22,28 +22,28 @@ namespace DiscordReport
             bool FTP = _FTP && !_Monitor && !_DB;
             bool DB = _DB && !_Monitor && !_FTP;
 
-            string collor = "";
+            string color = "";
             string App = "";
             if (Mon)
             {
-                collor = "53503";
+                color = "53503";
                 App = "Zdalnego pulpitu";
             }
             else if (FTP)
             {
-                collor = "8651007";
+                color = "8651007";
                 App = "Połączenia FTP";
             }
             else if (DB)
             {
-                collor = "16745472";
+                color = "16745472";
                 App = "Bazy danych";
             }
             else if (_Monitor || _FTP || _DB)
             {
                 // Any combination of two or three tools shares one colour. The final else below is
                 // reached only when all three are selected.
-                collor = "16767232";
+                color = "16767232";
                 if (_Monitor && _FTP && !_DB)
                     App = "Zdalnego pulpitu oraz Połączenia FTP";
                 else if (_Monitor && _DB && !_FTP)
@@ -56,7 +56,7 @@ namespace DiscordReport
             else
             {
                 // Reached only when no tool is selected.
-                collor = "16711718";
+                color = "16711718";
                 App = " `*Nie zaznaczono*` ";
             }
 
@@ -78,7 +78,7 @@ namespace DiscordReport
                             // as empty text.
                             title = "**Data:** "+Date+"     `("+TimeStart+" - "+TimeEnd+")`\n",
                             description = "**Używał:** "+App+"\n-----------------------------------------------------------------------------------------\n**Opis działań:**  "+(Description == "" ? "Brak" : Description),
-                            color = collor,
+                            color = color,
                         }
                     }
                 });
