@@ -63,7 +63,6 @@ namespace DiscordReport
             var httpWebRequest = (HttpWebRequest)WebRequest.Create(token);
             httpWebRequest.ContentType = "application/json";
             httpWebRequest.Method = "POST";
-            HttpWebResponse httpResponse;
             // The body must be fully written and the stream closed before GetResponse. GetResponse
             // throws WebException on an error status.
             using (StreamWriter streamWriter = new StreamWriter(httpWebRequest.GetRequestStream()))
@@ -84,8 +83,7 @@ namespace DiscordReport
                 });
                 streamWriter.Write(json);
             }
-            httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-            httpResponse.Close();
+            httpWebRequest.GetResponse().Close();
 
         }
     }
